@@ -1,6 +1,5 @@
 // Stand-in for the REST API server that RestHelper calls, not the real server: it answers with the
 // envelope that HttpResponseUtils.ResponseJson builds, so the library can be run and tested here.
-using System;
 using System.IO;
 using System.Net;
 using System.Text;
