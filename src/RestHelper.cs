@@ -55,7 +55,7 @@ namespace CoreHelper
                     return false;
 
                 // A null parse result makes ParseResponse throw, which the catch turns into false.
-                Dictionary<string, object> rspTable = (Dictionary<string, object>)JsonUtils.ToObject<Dictionary<string, object>>(responseStr);
+                Dictionary<string, object> rspTable = JsonUtils.ToObject<Dictionary<string, object>>(responseStr);
 
                 HttpError err;
                 object data;
