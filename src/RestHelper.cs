@@ -10,8 +10,7 @@ namespace CoreHelper
     {
         public static string GetBaseUrl(string ip, int apiPort)
         {
-            string baseUrl = string.Format("http://{0}:{1}", ip, apiPort);
-            return baseUrl;
+            return string.Format("http://{0}:{1}", ip, apiPort);
         }
 
         public static IRestResponse GetContent(string ip, int apiPort, string url, Method method = Method.GET)
@@ -22,8 +21,7 @@ namespace CoreHelper
             RestRequest restRequest = new RestRequest(url, method);
             // Transport failures are not thrown here; the caller inspects the returned response,
             // whose content may be empty.
-            IRestResponse restResponse = restClient.Execute(restRequest);
-            return restResponse;
+            return restClient.Execute(restRequest);
         }
 
         public static IRestResponse GetPostContent(string ip, int apiPort, string url, string postJson, Method method = Method.POST)
@@ -35,8 +33,7 @@ namespace CoreHelper
             // Sending the body as a RequestBody parameter named application/json makes that name
             // the content type of the raw JSON.
             restRequest.AddParameter("application/json", postJson, ParameterType.RequestBody);
-            IRestResponse restResponse = restClient.Execute(restRequest);
-            return restResponse;
+            return restClient.Execute(restRequest);
         }
 
         /// <summary>

@@ -20,9 +20,8 @@ namespace CoreHelper.Class
         {
             if (messages.Length != 0)
             {
-                string desc = string.Join("-", messages);
                 _code = code;
-                _desc = desc;
+                _desc = string.Join("-", messages);
             }
             else
             {
