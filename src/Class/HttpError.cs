@@ -1,5 +1,3 @@
-using System;
-
 namespace CoreHelper.Class
 {
     /// <summary>
